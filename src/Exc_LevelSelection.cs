@@ -63,7 +63,7 @@ public class Exc_LevelSelection : MonoBehaviour {
 	}
 
 	public void ButtonBack() {
-		Application.LoadLevel (1);
+		Application.LoadLevel (0);
 		AdCaller.instance.ShowAdChoice ();
 	}
 

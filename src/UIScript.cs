@@ -51,7 +51,7 @@ public class UIScript : MonoBehaviour {
 		GameObject.Find ("RCCCanvas").GetComponent<Canvas> ().enabled = false;
 		LevelCompleteDia.SetActive (true);
 		if (PlayerPrefs.GetInt ("unlockedLevels") < Application.loadedLevel - 1) {
-			PlayerPrefs.SetInt ("unlockedLevels", Application.loadedLevel - 2);
+			PlayerPrefs.SetInt ("unlockedLevels", Application.loadedLevel - 1);
 		}
 
 		// Integer Random.Range excludes the maximum, so 500 to 799 is added.
