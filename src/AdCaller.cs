@@ -31,6 +31,7 @@ public class AdCaller : MonoBehaviour
         BannerId = "YOUR_ADMOB_BANNER_UNIT_ID";
         AdRequest request = new AdRequest.Builder()
             .Build();
+        bannerView?.Destroy();
         bannerView = new BannerView(BannerId, AdSize.SmartBanner, AdPosition.Bottom);
         bannerView.LoadAd(request);
     }

@@ -71,7 +71,7 @@ public class GameManager : MonoBehaviour {
 
 	void OnTriggerEnter(Collider coll){
 
-		if (coll.gameObject.tag == "Ground") {
+		if (coll.gameObject.tag == "Ground" && LevelFailedCollider.activeSelf) {
 			Debug.Log ("levelcomplete.......");
 			// Turned off first so a later fall cannot fail the level during the completion wait.
 			LevelFailedCollider.SetActive (false);

@@ -26,6 +26,7 @@ namespace GoogleMobileAds.Api
 		public BannerView(string id, AdSize size, AdPosition position) => shows = $"Banner {id} shows: {size} at the {position}";
 
 		public void LoadAd(AdRequest request) => Console.WriteLine(shows);
+		public void Destroy() => Console.WriteLine("Banner destroyed");
 	}
 
 	public class InterstitialAd

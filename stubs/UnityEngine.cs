@@ -142,7 +142,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
+		static System.Random random = new();
 
 		public static int Range(int min, int max) => random.Next(min, max);
 	}
@@ -153,7 +153,7 @@ namespace UnityEngine
 		static Dictionary<string, int> values;
 		static Dictionary<string, int> Values => values ??= File.Exists(path)
 			? File.ReadAllLines(path).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]))
-			: new Dictionary<string, int>();
+			: new();
 
 		public static int GetInt(string key) => Values.TryGetValue(key, out int value) ? value : 0;
 

@@ -7,7 +7,7 @@ using Xunit;
 
 public class GameTests
 {
-	StringWriter output = new StringWriter();
+	StringWriter output = new();
 
 	public GameTests()
 	{
@@ -155,7 +155,7 @@ public class GameTests
 	public void MenuShowsBannerThenInterstitialThenVideo()
 	{
 		Play(0, "click exit");
-		Assert.Matches("Banner .*\n(.*\n)*Interstitial .*\n$", output.ToString());
+		Assert.Matches("destroyed\nBanner .*\n(.*\n)*Interstitial .*\n$", output.ToString());
 		Run("click exitNo");
 		Assert.EndsWith("Unity Ads shows video\n", output.ToString());
 	}
