@@ -18,9 +18,8 @@ public class AdCaller : MonoBehaviour
     }
     void Start()
     {
-        string appId = "YOUR_ADMOB_APP_ID";
         // Both services initialize before any ad is requested.
-        MobileAds.Initialize(appId);
+        MobileAds.Initialize("YOUR_ADMOB_APP_ID");
         Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
         BannerCall();
         InterstitialCall();

@@ -26,8 +26,7 @@ public class GameManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		Scene scene = SceneManager.GetActiveScene ();
-		string sceneName = scene.name;
+		string sceneName = SceneManager.GetActiveScene ().name;
 
 
 		// Only Level5 to Level10 change the sky and hide the snow. Other scenes keep their own
